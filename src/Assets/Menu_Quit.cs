@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Menu_Quit : MonoBehaviour
+{
+    public void Quit()
+    {
+        Application.Quit();
+    }
+}
