@@ -23,7 +23,7 @@ public class GameManager : MonoBehaviour
 
     public GameObject ResearchGroup;
     public float ResearchCooldownValue = 10;
-    public float ResearchCooldown;
+    public float ResearchCooldown = -1;
     public int ResearchId;
     public bool isRechearching=false;
     public Slider SliderResearch;
