@@ -154,6 +154,7 @@ public class Ai_manager : MonoBehaviour {
             {
                 MessageSend = new int[] { 4, 3, 0, 4, 3, 0 }; //Insult
                 AngryPercent += 10;
+                Insult = false;
             }
             //We understand know, the human ask question
             else if (HumanAskQuestion && basic_comprehension && !WaitSpecificResponse && !newConcept && !Insult && !Compliment && !Respect )
