@@ -10,10 +10,10 @@ namespace UnityEngine
     {
         public string name { get; set; }
 
-        // The first such component on an active object of the loaded scene, in the order they were made.
+        // The first such component on an active object of the loaded scene.
         public static T FindObjectOfType<T>() where T : Object
         {
-            return SceneManager.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+            return SceneManager.ActiveComponents().OfType<T>().FirstOrDefault();
         }
     }
 

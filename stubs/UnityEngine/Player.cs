@@ -15,7 +15,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Input.NextFrame();
-            var behaviours = SceneManager.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            var behaviours = SceneManager.ActiveComponents().OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
             {
                 if (behaviour.gameObject.activeInHierarchy)
