@@ -172,6 +172,7 @@ public static class GameScene
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float.TryParse(words.LastOrDefault(), NumberStyles.Float, CultureInfo.InvariantCulture, out float number);
         string command = string.Join(' ', words);
+        string control = string.Join(' ', words.SkipLast(1));
         int frames = 1;
         if (command == "click")
         {
@@ -181,10 +182,10 @@ public static class GameScene
         {
             frames = (int)Math.Round(number / Frame);
         }
-        foreach ((string name, Component control, Action<int> click) in controls.ToList())
+        foreach ((string name, Component target, Action<int> click) in controls.ToList())
         {
-            bool named = name == command || name == string.Join(' ', words.SkipLast(1));
-            if (named && control.gameObject.activeInHierarchy && (control as Button)?.interactable != false)
+            bool named = name == command || name == control;
+            if (named && target.gameObject.activeInHierarchy && (target as Button)?.interactable != false)
             {
                 click((int)number);
             }
