@@ -51,7 +51,9 @@ public class AlienRulesTests
         Answer(5, 19, 0);
         Play.Do("wait 5");
         Assert.Equal(new[] { 4, 25, 2, 4, 19, 1 }, GameScene.Game.List_LastAlienMessage);
+        int before = Play.Output.ToString().Length;
         Assert.Equal(answer, Answer(reply));
+        Assert.Single(Play.Output.ToString().Substring(before).Split('\n'), line => line.StartsWith("Human Receive "));
         Assert.Equal(pacific, GameScene.AI.HumanWouldBePacific);
         Assert.Equal(pacific == -1, GameScene.AI.Threatened);
     }

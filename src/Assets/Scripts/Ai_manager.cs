@@ -291,7 +291,6 @@ public class Ai_manager : MonoBehaviour {
                         {
                             MessageSend = new int[] { 4, 25, 2, 5, 25, 2};//Be pacific
                         }
-                        SendMessage(MessageSend);
                     }
                     else if (AnswerResponse && HumanWouldBePacific == -1)
                     {
@@ -305,12 +304,10 @@ public class Ai_manager : MonoBehaviour {
                         {
                             MessageSend = new int[] { 4, 25, 3, 5, 3, 3}; //dont be pacific
                         }
-                        SendMessage(MessageSend);
                     }
                     else
                     {
                         MessageSend = new int[] { 4, 25, 2, 4, 19, 1}; //be pacfific trust me
-                        SendMessage(MessageSend);
                     }
                 }
                 if (IDSpecificResponse == 3)//trade with us
@@ -319,19 +316,16 @@ public class Ai_manager : MonoBehaviour {
                     {
                         WaitSpecificResponse = false;
                         MessageSend = new int[] { 6, 17, 2, 17, 2, 0}; //YES we trade with you
-                        SendMessage(MessageSend);
                     }
                     else if (AnswerResponse && Trade == -1)
                     {
                         WaitSpecificResponse = false;
 
                         MessageSend = new int[] { 4, 3, 0, 4, 20, 3 }; //NO you will steal
-                        SendMessage(MessageSend);
                     }
                     else
                     {
                         MessageSend = new int[] { 6, 17, 1, 16, 1, 0}; //Do you want resource
-                        SendMessage(MessageSend);
                     }
                 }
                 if (IDSpecificResponse == 4)//Ambassade with us
@@ -341,18 +335,15 @@ public class Ai_manager : MonoBehaviour {
                         WaitSpecificResponse = false;
                         MessageSend = new int[] { 5, 11, 2, 6, 7, 0}; //YES we think friends
                         Ending_Ambassady = true;
-                        SendMessage(MessageSend);
                     }
                     else if (AnswerResponse && Ambassady == -1)
                     {
                         WaitSpecificResponse = false;
                         MessageSend = new int[] { 5, 11, 3, 5, 25, 3 }; //NO we want to destroy you
-                        SendMessage(MessageSend);
                     }
                     else
                     {
                         MessageSend = new int[] { 5, 11, 1, 11, 8, 4}; //Are you friends me ?
-                        SendMessage(MessageSend);
                     }
                 }
             }
