@@ -48,7 +48,7 @@ public static class GameScene
         GameObject intro = Group("intro", null, true);
         GameObject menu = Group("menu", null, false);
         GameObject gameGroup = Group("game", null, false);
-        intro.AddComponent<script>().menu = menu;
+        intro.AddComponent<Intro>().menu = menu;
         Button(menu, "play", _ => { menu.SetActive(false); gameGroup.SetActive(true); });
         Menu_Quit quit = menu.AddComponent<Menu_Quit>();
         Button(menu, "quit", _ => quit.Quit());

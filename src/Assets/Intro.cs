@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class script : MonoBehaviour {
+public class Intro : MonoBehaviour {
     
     private float wait;
     public GameObject menu;
