@@ -166,7 +166,7 @@ public static class GameScene
         return selector;
     }
 
-    // One of shared/JOBS.md's commands, then its frames; returns the screen.
+    // One of the README's commands, then its frames; returns the screen.
     public static string Command(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);

@@ -1,4 +1,4 @@
-// The start: plays the game's scene and reads shared/JOBS.md's commands, one a line, from standard input.
+// The start: plays the game's scene and reads the README's commands, one a line, from standard input.
 using System;
 
 GameScene.Load();

@@ -1,8 +1,8 @@
 using System.Linq;
 using Xunit;
 
-// The alien's rules that jobs 8, 9 and 12 rest on: a message reaches it as the game hands it on, and its
-// answer is what it sends back in the next frame.
+// The alien's rules that its answers, its silence and the endings rest on: a message reaches it as the game
+// hands it on, and its answer is what it sends back in the next frame.
 public class AlienRulesTests
 {
     static int[] Answer(params int[] message)

@@ -2,8 +2,8 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// One test a job of shared/JOBS.md, through the scene and the commands of example/.
-public class JobsTests
+// One test for each thing the game does, through the scene and the commands of example/.
+public class GameplayTests
 {
     [Fact]
     public void IntroGivesWayToTheMenuOnAClickOrAfter58Seconds()
